@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using System.Diagnostics;
+using System.Windows.Forms;
+
+namespace avc2avi_gui
+{
+public class MyProcess
+ {
+  const int ERROR_FILE_NOT_FOUND = 2;
+  const int ERROR_ACCESS_DENIED  = 5;
+
+  public void Mux(string file)
+  {
+   // Setup the process to run.
+   Process process = new Process();
+   // The converter must sit beside this executable; the name replacement is case-sensitive.
+   string APP_PATH = Application.ExecutablePath.Replace("avc2avi_gui.exe", "avc2avi.exe");
+   process.StartInfo.FileName = APP_PATH;
+   process.StartInfo.WorkingDirectory = Directory.GetCurrentDirectory();
+   
+   // Output goes beside the input with ".avi" appended, so "clip.264" becomes "clip.264.avi".
+   process.StartInfo.Arguments  = " -i \"" + file + "\" -o \"" + file + ".avi\"";
+   process.StartInfo.UseShellExecute = false;
+
+   process.StartInfo.RedirectStandardOutput=true;  // Redirect Stdout.
+   // Stderr is read to the end before waiting for exit, so a full pipe cannot stall the converter.
+   process.StartInfo.RedirectStandardError=true;   // Redirect Stderr.
+   process.StartInfo.CreateNoWindow = false;       // Show a window.
+   
+   // Start the process and wait for it to finish.
+   process.Start();
+
+   // We could read the output messages, but don't do so for this test.	
+   string errorLine = process.StandardError.ReadToEnd();
+   
+   // Wait for the process to exit before continuing.
+   process.WaitForExit();
+   
+   // Display the error messages.
+   if ( errorLine != "" ) {
+      MessageBox.Show(errorLine, "Message", MessageBoxButtons.OK, MessageBoxIcon.Information);
+    }
+ }
+}
+}
