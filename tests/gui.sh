@@ -1,0 +1,37 @@
+#!/usr/bin/env bash
+# Drives the built program as a user would: mono on bin/avc2avi_gui.exe in its own Xvfb display,
+# xdotool to click and type, window titles to see what opened. Run `dotnet build` first.
+cd "$(dirname "$0")/.."
+# Typed paths reach Mono without the shift key, so this one has no capitals.
+tmp=/tmp/avc2avi-test-$$; mkdir "$tmp"; mkfifo "$tmp/display"
+# Xvfb picks a free display and writes its number once it is ready.
+Xvfb -displayfd 3 -screen 0 1024x768x24 -nolisten tcp 3>"$tmp/display" 2>/dev/null & xvfb=$!
+read -r -t 15 n <"$tmp/display"; export DISPLAY=:$n
+mono bin/avc2avi_gui.exe & app=$!
+trap 'kill $app $xvfb 2>/dev/null; rm -rf "$tmp"' EXIT
+passed=0 failed=0
+check() { if "${@:2}"; then passed=$((passed+1)); echo "ok: $1"; else failed=$((failed+1)); echo "FAIL: $1"; fi; }
+win() { timeout "${2:-15}" xdotool search --sync --onlyvisible --name "^$1\$" 2>/dev/null | head -1; }
+gone() { for _ in $(seq 50); do [ -z "$(xdotool search --onlyvisible --name "^$1\$")" ] && return; sleep 0.2; done; return 1; }
+# Clicks at a point given in the form's designer coordinates (360x59), scaled to the drawn window.
+click() { eval "$(xdotool getwindowgeometry --shell "$main")"
+  xdotool mousemove $((X + $1 * WIDTH / 360)) $((Y + $2 * HEIGHT / 59)) click 1; }
+mux() { click 332 36; }
+browse() { click 288 36; }
+# Sends keys or text to the window of that title, once it is there. A key that closes the window
+# makes xdotool fail on the key's release, so only the window's presence counts.
+key() { local w; w=$(win "$1"); [ -n "$w" ] && { xdotool "$2" --window "$w" "${@:3}" 2>/dev/null; true; }; }
+# Answers a box: waits for it, presses Return in it, waits until it has closed.
+answer() { key "$1" key Return && gone "$1"; }
+
+main=$(win 'AVC2AVI GUI')
+check "start: the main window opens" test -n "$main"
+
+mux; check "Mux with an empty box is refused" answer Error
+
+browse; check "... opens the file dialog" test -n "$(win 'Open AVC raw file')"
+key 'Open AVC raw file' key Escape; gone 'Open AVC raw file'
+mux; check "cancelled dialog leaves the box empty" answer Error
+
+echo "$passed passed, $failed failed"
+[ "$failed" = 0 ]
