@@ -33,5 +33,16 @@ browse; check "... opens the file dialog" test -n "$(win 'Open AVC raw file')"
 key 'Open AVC raw file' key Escape; gone 'Open AVC raw file'
 mux; check "cancelled dialog leaves the box empty" answer Error
 
+click 100 34; key 'AVC2AVI GUI' type "$tmp/missing.264"
+mux; check "Mux on a missing file shows the converter's error" answer Message
+
+ffmpeg -v error -f lavfi -i testsrc=size=64x48:rate=5 -frames:v 7 -c:v libx264 -f h264 "$tmp/clip.264"
+browse; key 'Open AVC raw file' type "$tmp/clip.264"; key 'Open AVC raw file' key Return
+gone 'Open AVC raw file'; mux
+frames() { ffprobe -v error -count_frames -select_streams v -show_entries stream=codec_name,nb_read_frames -of csv=p=0 "$tmp/clip.264.avi" 2>/dev/null; }
+for _ in $(seq 75); do [ "$(frames)" = h264,7 ] && ! pgrep -f 'avc2avi\.exe' >/dev/null && break; sleep 0.2; done
+check "Browse and Mux make clip.264.avi with the clip's 7 frames" test "$(frames)" = h264,7
+check "a good mux shows no Message box" test -z "$(win Message 3)"
+
 echo "$passed passed, $failed failed"
 [ "$failed" = 0 ]
