@@ -12,7 +12,7 @@ trap 'kill $app $xvfb 2>/dev/null; rm -rf "$tmp"' EXIT
 passed=0 failed=0
 check() { if "${@:2}"; then passed=$((passed+1)); echo "ok: $1"; else failed=$((failed+1)); echo "FAIL: $1"; fi; }
 win() { timeout "${2:-15}" xdotool search --sync --onlyvisible --name "^$1\$" 2>/dev/null | head -1; }
-gone() { for _ in $(seq 50); do [ -z "$(xdotool search --onlyvisible --name "^$1\$")" ] && return; sleep 0.2; done; return 1; }
+gone() { for _ in $(seq 50); do [ -z "$(xdotool search --onlyvisible --name "^$1\$" 2>/dev/null)" ] && return; sleep 0.2; done; return 1; }
 # Clicks at a point given in the form's designer coordinates (360x59), scaled to the drawn window.
 click() { eval "$(xdotool getwindowgeometry --shell "$main")"
   xdotool mousemove $((X + $1 * WIDTH / 360)) $((Y + $2 * HEIGHT / 59)) click 1; }
