@@ -29,9 +29,15 @@ public class MyProcess
    process.StartInfo.CreateNoWindow = false;       // Show a window.
    
    // Start the process and wait for it to finish.
-   process.Start();
+   try {
+    process.Start();
+   } catch (System.ComponentModel.Win32Exception e) {
+    MessageBox.Show(APP_PATH + ": " + e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+    return;
+   }
 
-   // We could read the output messages, but don't do so for this test.	
+   // The output messages are drained in the background and dropped, so a full pipe cannot stall the converter.
+   process.BeginOutputReadLine();
    string errorLine = process.StandardError.ReadToEnd();
    
    // Wait for the process to exit before continuing.

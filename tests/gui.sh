@@ -44,5 +44,16 @@ for _ in $(seq 75); do [ "$(frames)" = h264,7 ] && ! pgrep -f 'avc2avi\.exe' >/d
 check "Browse and Mux make clip.264.avi with the clip's 7 frames" test "$(frames)" = h264,7
 check "a good mux shows no Message box" test -z "$(win Message 3)"
 
+# A copy of the program with no converter beside it, then with one that writes more to standard
+# output than a pipe holds before it writes to standard error.
+kill $app; gone 'AVC2AVI GUI'; mkdir "$tmp/alone"; cp bin/avc2avi_gui.exe "$tmp/alone/"
+mono "$tmp/alone/avc2avi_gui.exe" & app=$!
+main=$(win 'AVC2AVI GUI')
+click 100 34; key 'AVC2AVI GUI' type "$tmp/clip.264"
+mux; check "Mux with no converter beside the program shows an error" answer Error
+printf '#!/bin/sh\nyes progress | head -c 200000\necho converted >&2\n' >"$tmp/alone/avc2avi.exe"
+chmod +x "$tmp/alone/avc2avi.exe"
+mux; check "a converter's long output does not stall Mux" answer Message
+
 echo "$passed passed, $failed failed"
 [ "$failed" = 0 ]
