@@ -42,6 +42,7 @@ public class MyProcess
    
    // Wait for the process to exit before continuing.
    process.WaitForExit();
+   process.Close();
    
    // Display the error messages.
    if ( errorLine != "" ) {
