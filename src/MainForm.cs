@@ -101,10 +101,10 @@ namespace avc2avi_gui
                 MessageBox.Show("No file selected", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            MyProcess foo = new MyProcess();
+            MyProcess muxer = new MyProcess();
             string video_stream = filename.Text;
             // Mux blocks this UI thread until the converter exits.
-            foo.Mux(video_stream);
+            muxer.Mux(video_stream);
         }
 		
 	}
