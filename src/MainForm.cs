@@ -102,9 +102,8 @@ namespace avc2avi_gui
                 return;
             }
             MyProcess muxer = new MyProcess();
-            string video_stream = filename.Text;
             // Mux blocks this UI thread until the converter exits.
-            muxer.Mux(video_stream);
+            muxer.Mux(filename.Text);
         }
 		
 	}
