@@ -38,15 +38,15 @@ public class MyProcess
 
    // The output messages are drained in the background and dropped, so a full pipe cannot stall the converter.
    process.BeginOutputReadLine();
-   string errorLine = process.StandardError.ReadToEnd();
+   string errorText = process.StandardError.ReadToEnd();
    
    // Wait for the process to exit before continuing.
    process.WaitForExit();
    process.Close();
    
    // Display the error messages.
-   if ( errorLine != "" ) {
-      MessageBox.Show(errorLine, "Message", MessageBoxButtons.OK, MessageBoxIcon.Information);
+   if ( errorText != "" ) {
+      MessageBox.Show(errorText, "Message", MessageBoxButtons.OK, MessageBoxIcon.Information);
     }
  }
 }
